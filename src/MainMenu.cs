@@ -47,8 +47,7 @@ public class MainMenu : MonoBehaviour {
 	}
  
     /// <summary>
-    /// Changes the language in Localization only. PlayerPrefs, which Start and the shop read for
-    /// their text, is not written here.
+    /// Changes the language in Localization, which keeps it in PlayerPrefs for Start and the shop.
     /// </summary>
     public void Lenguaje(string idioma)
     {

@@ -48,5 +48,5 @@ public class UILocalize : MonoBehaviour
 	/// Force-localize the widget.
 	/// </summary>
 
-	public void Localize () { }
+	public void Localize () { Update(); }
 }
