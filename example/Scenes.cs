@@ -288,6 +288,7 @@ public static class Scenes
 		generator.BackGround_02 = Scroller("BackGround_02", true, -1, 0.1f);
 		generator.BambooTimeRate = 1.5f; generator.CocoDTimeRate = 3; generator.FloorTimeRate = 2;
 		generator.BackGround_00TimeRate = 4; generator.BackGround_01TimeRate = 6; generator.BackGround_02TimeRate = 8;
+		generator.activeGenerator = true;
 		player.generator = generator;
 
 		var zone = Add<FreeZone_Script>(Make("FreeZone", null, 4.5f, 0));

@@ -308,6 +308,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects) { go.destroyed = true; go.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Physics2D.touching.Clear();
+			loadOperation = null; pending = -1;
 			level = index;
 			loading = true;
 			builders[index]();
