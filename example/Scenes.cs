@@ -166,7 +166,8 @@ public static class Scenes
 		var playerObject = Make("Player", null, -2, 0);
 		playerObject.tag = "Player";
 		var player = Add<Player_Script>(playerObject);
-		Add<Rigidbody2D>(playerObject).gravityScale = 0.5f;
+		Add<Rigidbody2D>(playerObject).gravityScale = 0.13f;
+		player.jumpForce = new Vector2(0, 150);
 		Add<BoxCollider2D>(playerObject).size = new Vector2(0.8f, 0.8f);
 		Add<Animator>(Make("Sprite", playerObject, -2, 0));
 		player.FXSound = Add<AudioSource>(playerObject);

@@ -301,9 +301,12 @@ public class Jobs
 	[Fact]
 	public void FreeZoneAtTwentyFivePausesHazards()
 	{
-		Player_Script player = Run.Quiet(Run.Game());
+		Player_Script player = Run.Game();
+		Run.Tap();
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		player.transform.position = new Vector3(-2, -4, 0);
-		player.shield = 9;
+		player.shield = 99;
 		player.score = 25;
 		Engine.Frame(1 / 30f);
 		Assert.False(player.generator.activeGenerator);
@@ -313,7 +316,7 @@ public class Jobs
 		Program.Wait(5.5f);
 		Assert.True(Count("Garbage") + Count("Potion") >= 3);
 		Assert.True(Count("Potion") <= 1);
-		Assert.Equal(0, Count("ShieldPickup"));
+		Assert.Equal(0, Count("ShieldPickup") + Count("Bamboo") + Count("Croko"));
 		Program.Wait(1);
 		Assert.False(player.freeZone.activeZone);
 		Assert.True(player.generator.activeGenerator);
