@@ -10,8 +10,6 @@ using Xunit;
 
 public class Jobs
 {
-	static string Text(string name) { return Run.Find(name).GetComponent<Text>().text; }
-	static bool Shown(string name) { return Run.Find(name).activeInHierarchy; }
 	static int Count(string name) { return Engine.objects.Count(g => g.name == name); }
 
 	[Fact]
@@ -23,8 +21,8 @@ public class Jobs
 		Program.Wait(0.2f);
 		Assert.Equal("Comic", Engine.sceneName);
 		Program.Wait(6.1f);
-		Assert.True(Shown("Panel4"));
-		Assert.False(Shown("Panel1"));
+		Assert.True(Run.Shown("Panel4"));
+		Assert.False(Run.Shown("Panel1"));
 		Assert.Equal("Cinema1", Run.Find("Panel4").GetComponent<Animator>().state);
 		Program.Wait(2);
 		Assert.Equal("Home", Engine.sceneName);
@@ -44,11 +42,11 @@ public class Jobs
 		SaveData.myData.HightScore = 12;
 		SaveData.myData.Save();
 		Engine.Load(Engine.sceneNames.IndexOf("Home"));
-		Assert.False(Shown("Title"));
+		Assert.False(Run.Shown("Title"));
 		Program.Wait(1);
-		Assert.True(Shown("Title") && Shown("Buttons") && Shown("PlayGroup"));
-		Assert.Equal("77", Text("ADN"));
-		Assert.Equal("12", Text("HightScore"));
+		Assert.True(Run.Shown("Title") && Run.Shown("Buttons") && Run.Shown("PlayGroup"));
+		Assert.Equal("77", Run.Text("ADN"));
+		Assert.Equal("12", Run.Text("HightScore"));
 
 		TextWriter console = Console.Out;
 		var printed = new StringWriter();
@@ -66,17 +64,17 @@ public class Jobs
 	public void LanguageTogglesLabelsAndIsKept()
 	{
 		Run.Home();
-		Assert.Equal("Jugar", Text("PlayLabel"));
+		Assert.Equal("Jugar", Run.Text("PlayLabel"));
 		Run.Click("Eng");
 		Engine.Frame(1 / 30f);
-		Assert.Equal("Play", Text("PlayLabel"));
+		Assert.Equal("Play", Run.Text("PlayLabel"));
 		Assert.Equal("English", PlayerPrefs.GetString("Language"));
 		Run.Click("Shield");
-		Assert.Equal("Shield 1", Text("SkillTitle"));
+		Assert.Equal("Shield 1", Run.Text("SkillTitle"));
 
 		Run.Relaunch();
 		Assert.True(Run.Find("Eng").GetComponent<Toggle>().isOn);
-		Assert.Equal("Skills", Text("ShopLabel"));
+		Assert.Equal("Skills", Run.Text("ShopLabel"));
 	}
 
 	[Fact]
@@ -85,7 +83,7 @@ public class Jobs
 		Run.Home();
 		Run.Click("Play");
 		Engine.Frame(1 / 30f);
-		Assert.True(Shown("LoadingPanel"));
+		Assert.True(Run.Shown("LoadingPanel"));
 		float fill = Run.Find("LoadingBar").GetComponent<Image>().fillAmount;
 		Engine.Frame(1 / 30f);
 		Assert.True(Run.Find("LoadingBar").GetComponent<Image>().fillAmount > fill);
@@ -102,14 +100,14 @@ public class Jobs
 		Program.Wait(0.1f);
 		Assert.Equal("Game", Engine.sceneName);
 		Assert.NotSame(first, Player_Script.manager);
-		Assert.True(Shown("Panel_Begin"));
+		Assert.True(Run.Shown("Panel_Begin"));
 
 		Run.Tap();
 		Player_Script.manager.PlayerStroke();
 		Program.Wait(3);
 		Run.Click("Home");
 		Engine.Frame(1 / 30f);
-		Assert.True(Shown("LoadingPanel"));
+		Assert.True(Run.Shown("LoadingPanel"));
 		Program.Wait(0.5f);
 		Assert.Equal("Home", Engine.sceneName);
 	}
@@ -118,18 +116,18 @@ public class Jobs
 	public void PlayTimeCheckHidesPlayOnALaterHourOrDay()
 	{
 		Run.Home();
-		Assert.True(Shown("Play"));
+		Assert.True(Run.Shown("Play"));
 		PlayerPrefs.SetInt("Hours", DateTime.Now.Hour - 2);
 		Run.Relaunch();
-		Assert.False(Shown("Play"));
-		Assert.True(Shown("ShowLog"));
+		Assert.False(Run.Shown("Play"));
+		Assert.True(Run.Shown("ShowLog"));
 		Assert.False(Scenes.Click("Play"));
 
 		Run.Home();
 		PlayerPrefs.SetInt("Day", DateTime.Now.Day % 28 + 1);
 		Run.Relaunch();
-		Assert.False(Shown("Play"));
-		Assert.True(Shown("ShowLog"));
+		Assert.False(Run.Shown("Play"));
+		Assert.True(Run.Shown("ShowLog"));
 	}
 
 	[Fact]
@@ -138,16 +136,16 @@ public class Jobs
 		Run.Home();
 		SaveData.myData.ADN = 80;
 		Run.Click("Pulse");
-		Assert.Equal("80", Text("SkillPrice"));
-		Assert.Equal("Pulso Sónico 1", Text("SkillTitle"));
+		Assert.Equal("80", Run.Text("SkillPrice"));
+		Assert.Equal("Pulso Sónico 1", Run.Text("SkillTitle"));
 		Run.Click("Buy");
 		Assert.Equal(0, SaveData.myData.ADN);
 		Assert.Equal(1, SaveData.myData.PulseLevel);
 		Assert.True(SaveData.myData.Pulse);
 		Assert.Equal(0.8f, SaveData.myData.PulseRate, 3);
 		Engine.Frame(1 / 30f);
-		Assert.True(Shown("PulsePip1"));
-		Assert.Equal("160", Text("SkillPrice"));
+		Assert.True(Run.Shown("PulsePip1"));
+		Assert.Equal("160", Run.Text("SkillPrice"));
 
 		Run.Relaunch();
 		Assert.Equal(1, SaveData.myData.PulseLevel);
@@ -175,34 +173,30 @@ public class Jobs
 		Run.Click("Tutorial");
 		Run.Tap();
 		Assert.Equal(1, Time.timeScale);
-		Assert.True(Shown("Panel_GameUI"));
+		Assert.True(Run.Shown("Panel_GameUI"));
 		Assert.True(Player_Script.manager.GetComponent<Rigidbody2D>().velocity.y > 0);
 
 		Run.Click("Pause");
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(Shown("Panel_Pause"));
+		Assert.True(Run.Shown("Panel_Pause"));
 		Run.Click("SoundOn");
 		Assert.True(AudioListener.pause);
 		Run.Click("SoundOff");
 		Assert.False(AudioListener.pause);
 		Run.Click("Resume");
-		Assert.Equal("3", Text("CountDown"));
+		Assert.Equal("3", Run.Text("CountDown"));
 		Program.Wait(1.1f);
-		Assert.Equal("2", Text("CountDown"));
+		Assert.Equal("2", Run.Text("CountDown"));
 		Program.Wait(2.2f);
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(Shown("Panel_Pause"));
-		Assert.True(Shown("Pause"));
+		Assert.False(Run.Shown("Panel_Pause"));
+		Assert.True(Run.Shown("Pause"));
 	}
 
 	[Fact]
 	public void WorldSpawnsScrollsSpeedsUpAndStops()
 	{
-		Player_Script player = Run.Game();
-		Run.Tap();
-		var body = player.GetComponent<Rigidbody2D>();
-		body.gravityScale = 0;
-		body.velocity = Vector2.zero;
+		Player_Script player = Run.Float(Run.Game());
 		player.shield = 9;
 		Engine.Frame(1 / 30f);
 		float alpha = GUI.drawnColor.a;
@@ -241,10 +235,10 @@ public class Jobs
 		Assert.Equal(1, player.score);
 		Run.Meet(obstacles[4], player);
 		Assert.Equal(2, player.score);
-		Assert.True(Shown("DrunkIndicator"));
+		Assert.True(Run.Shown("DrunkIndicator"));
 		Assert.True(Run.Find("Camera").GetComponent<MotionBlur>().enabled);
 		Program.Wait(8.1f);
-		Assert.False(Shown("DrunkIndicator"));
+		Assert.False(Run.Shown("DrunkIndicator"));
 		Assert.False(Run.Find("Camera").GetComponent<MotionBlur>().enabled);
 
 		SaveData.myData.Shield = true;
@@ -267,7 +261,7 @@ public class Jobs
 		SaveData.myData.FullSuperPulse = true;
 		SaveData.myData.Save();
 		Player_Script player = Run.Quiet(Run.Play());
-		Assert.True(Shown("Sonic") && Shown("Psychic") && Shown("SuperSonic"));
+		Assert.True(Run.Shown("Sonic") && Run.Shown("Psychic") && Run.Shown("SuperSonic"));
 		Assert.False(SaveData.myData.FullSuperPulse);
 		Image sonic = Run.Find("Sonic").GetComponent<Image>();
 		Program.Wait(1.1f);
@@ -286,7 +280,7 @@ public class Jobs
 		Program.Wait(0.3f);
 		GameObject super = Run.Find("SuperSonicPulse");
 		Assert.NotNull(super);
-		Assert.False(Shown("SuperSonic"));
+		Assert.False(Run.Shown("SuperSonic"));
 		Run.Meet(player.generator.Obstacles[6], super.transform);
 		Assert.True(SaveData.myData.crokoKill > 0);
 		Assert.False(player.isDead);
@@ -301,10 +295,7 @@ public class Jobs
 	[Fact]
 	public void FreeZoneAtTwentyFivePausesHazards()
 	{
-		Player_Script player = Run.Game();
-		Run.Tap();
-		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		Player_Script player = Run.Float(Run.Game());
 		player.transform.position = new Vector3(-2, -4, 0);
 		player.shield = 99;
 		player.score = 25;
@@ -333,7 +324,7 @@ public class Jobs
 		Assert.Equal(11, player.score);
 		Assert.True(SaveData.myData.Archivements[0]);
 		Assert.Equal(adn + 20, SaveData.myData.ADN);
-		Assert.Equal("Principiante", Text("ArchivementName"));
+		Assert.Equal("Principiante", Run.Text("ArchivementName"));
 		Assert.Contains("Start", player.achievementPanel.GetComponent<Animator>().triggers);
 
 		SaveData.myData.drunkedCount = 4;
@@ -369,20 +360,20 @@ public class Jobs
 		player.score = 5;
 		player.PlayerStroke();
 		Program.Wait(2.6f);
-		Assert.True(Shown("Panel_GameOver"));
-		Assert.Equal("5", Text("GameOverScore"));
-		Assert.Equal("3", Text("GameOverMaxScore"));
+		Assert.True(Run.Shown("Panel_GameOver"));
+		Assert.Equal("5", Run.Text("GameOverScore"));
+		Assert.Equal("3", Run.Text("GameOverMaxScore"));
 		Assert.Equal(105, SaveData.myData.ADN);
 		Assert.Equal(5, SaveData.myData.HightScore);
-		Assert.True(Shown("NewScore"));
-		Assert.True(Shown("BuyShield1") && Shown("BuyShield2") && Shown("BuySonic"));
-		Assert.False(Shown("BuyShield3") || Shown("BuySuperSonic") || Shown("BuyPsychic") || Shown("BuyAll"));
+		Assert.True(Run.Shown("NewScore"));
+		Assert.True(Run.Shown("BuyShield1") && Run.Shown("BuyShield2") && Run.Shown("BuySonic"));
+		Assert.False(Run.Shown("BuyShield3") || Run.Shown("BuySuperSonic") || Run.Shown("BuyPsychic") || Run.Shown("BuyAll"));
 
 		Run.Click("BuyShield2");
 		Assert.Equal(30, SaveData.myData.ADN);
-		Assert.False(Shown("BuyShield2"));
+		Assert.False(Run.Shown("BuyShield2"));
 		Engine.Frame(1 / 30f);
-		Assert.Equal("30", Text("GameOverADNShop"));
+		Assert.Equal("30", Run.Text("GameOverADNShop"));
 		Run.Click("Retry");
 		Program.Wait(0.1f);
 		Assert.Equal(2, Player_Script.manager.shield);
@@ -398,7 +389,7 @@ public class Jobs
 		player.PlayerStroke();
 		Program.Wait(2.6f);
 		Run.Relaunch();
-		Assert.Equal("7", Text("HightScore"));
-		Assert.Equal("7", Text("ADN"));
+		Assert.Equal("7", Run.Text("HightScore"));
+		Assert.Equal("7", Run.Text("ADN"));
 	}
 }

@@ -73,24 +73,22 @@ public class ProfileRules
 
 public class ShopRules
 {
-	static string Text(string name) { return Run.Find(name).GetComponent<Text>().text; }
-
 	[Fact]
 	public void PriceFollowsLevelARefusalChangesNothingAndLevelThreeHidesBuy()
 	{
 		Run.Home();
 		SaveData.myData.ADN = 100;
 		Run.Click("Resistance");
-		Assert.Equal("40", Text("SkillPrice"));
+		Assert.Equal("40", Run.Text("SkillPrice"));
 		Run.Click("Buy");
 		Assert.Equal(60, SaveData.myData.ADN);
 		Assert.Equal(7, SaveData.myData.TimeDrunked);
-		Assert.Equal("80", Text("SkillPrice"));
+		Assert.Equal("80", Run.Text("SkillPrice"));
 
 		Run.Click("Buy");
 		Assert.Equal(60, SaveData.myData.ADN);
 		Assert.Equal(1, SaveData.myData.ResistenceLevel);
-		Assert.Equal("80", Text("SkillPrice"));
+		Assert.Equal("80", Run.Text("SkillPrice"));
 		Assert.Same(Run.Find("Shop").GetComponent<SkillManager>().DenyBuyFX, Run.Find("Shop").GetComponent<AudioSource>().lastOneShot);
 
 		SaveData.myData.ADN = 200;
@@ -98,8 +96,8 @@ public class ShopRules
 		Run.Click("Buy");
 		Assert.Equal(0, SaveData.myData.ADN);
 		Assert.Equal(3, SaveData.myData.ResistenceLevel);
-		Assert.False(Run.Find("Buy").activeInHierarchy || Run.Find("SkillPrice").activeInHierarchy);
-		Assert.Equal("Resistencia 3", Text("SkillTitle"));
+		Assert.False(Run.Shown("Buy") || Run.Shown("SkillPrice"));
+		Assert.Equal("Resistencia 3", Run.Text("SkillTitle"));
 		Engine.Frame(1 / 30f);
 		Assert.True(SaveData.myData.Archivements[20]);
 		Assert.Equal(120, SaveData.myData.ADN);
@@ -132,14 +130,12 @@ public class ShopRules
 		Run.Relaunch();
 		Assert.True(Enumerable.Range(17, 5).All(i => SaveData.myData.Archivements[i]));
 		Assert.Equal(4 * 120 + 500, SaveData.myData.ADN);
-		Assert.Equal("Súper Héroe", Text("ShopAchievementName"));
+		Assert.Equal("Súper Héroe", Run.Text("ShopAchievementName"));
 	}
 }
 
 public class PlayerRules
 {
-	static bool Shown(string name) { return Run.Find(name).activeInHierarchy; }
-
 	[Fact]
 	public void ATapInThePowersBoxDoesNotFlap()
 	{
@@ -179,10 +175,10 @@ public class PlayerRules
 		Run.Quiet(Run.Play()).PlayerStroke();
 		Program.Wait(2.6f);
 		SaveData.myData.ADN = 50;
-		Assert.True(new[] { "BuyShield1", "BuyShield2", "BuyShield3", "BuySonic", "BuySuperSonic", "BuyPsychic", "BuyAll" }.All(Shown));
+		Assert.True(new[] { "BuyShield1", "BuyShield2", "BuyShield3", "BuySonic", "BuySuperSonic", "BuyPsychic", "BuyAll" }.All(Run.Shown));
 		Run.Click("BuyAll");
 		Assert.Equal(50, SaveData.myData.ADN);
-		Assert.True(Shown("BuyAll"));
+		Assert.True(Run.Shown("BuyAll"));
 
 		SaveData.myData.ADN = 200;
 		Run.Click("BuyAll");
@@ -229,6 +225,6 @@ public class PlayTimeRules
 		Run.Home();
 		PlayerPrefs.SetInt("Hours", DateTime.Now.Hour - 1);
 		Run.Relaunch();
-		Assert.True(Run.Find("Play").activeInHierarchy);
+		Assert.True(Run.Shown("Play"));
 	}
 }

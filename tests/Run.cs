@@ -39,13 +39,19 @@ static class Run
 		return Player_Script.manager;
 	}
 
+	/// <summary>The run started, with the player floating in place.</summary>
+	public static Player_Script Float(Player_Script player)
+	{
+		Tap();
+		player.GetComponent<Rigidbody2D>().gravityScale = 0;
+		player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		return player;
+	}
+
 	/// <summary>The run started, with no obstacles coming and the player floating in place.</summary>
 	public static Player_Script Quiet(Player_Script player)
 	{
-		Tap();
-		player.generator.CancelInvoke("CreateObstacle");
-		player.GetComponent<Rigidbody2D>().gravityScale = 0;
-		player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		Float(player).generator.CancelInvoke("CreateObstacle");
 		return player;
 	}
 
@@ -72,4 +78,6 @@ static class Run
 	}
 
 	public static GameObject Find(string name) { return Scenes.Find(name); }
+	public static string Text(string name) { return Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+	public static bool Shown(string name) { return Find(name).activeInHierarchy; }
 }
