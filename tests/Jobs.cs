@@ -282,7 +282,7 @@ public class Jobs
 		Assert.NotNull(super);
 		Assert.False(Run.Shown("SuperSonic"));
 		Run.Meet(player.generator.Obstacles[6], super.transform);
-		Assert.True(SaveData.myData.crokoKill > 0);
+		Assert.Equal(1, SaveData.myData.crokoKill);
 		Assert.False(player.isDead);
 
 		Run.Find("Psychic").GetComponent<Image>().fillAmount = 1;

@@ -92,6 +92,8 @@ namespace UnityEngine
 						(Math.Max(pa.y - a.extent.y, pb.y - b.extent.y) + Math.Min(pa.y + a.extent.y, pb.y + b.extent.y)) / 2);
 					Enter(a, b, point);
 					Enter(b, a, point);
+					Particles(a, b);
+					Particles(b, a);
 				}
 			touching = now;
 		}
@@ -103,8 +105,15 @@ namespace UnityEngine
 			{
 				if (self.isTrigger || other.isTrigger) Engine.Call(m, "OnTriggerEnter2D", other);
 				else Engine.Call(m, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, contacts = new[] { new ContactPoint2D { point = point } } });
-				if (self.GetComponent<EllipsoidParticleEmitter>() != null) Engine.Call(m, "OnParticleCollision", other.gameObject);
 			}
+		}
+
+		/// <summary>An emitter's particles reach the other box only while both boxes are still on.</summary>
+		static void Particles(Collider2D self, Collider2D other)
+		{
+			if (self.destroyed || self.GetComponent<EllipsoidParticleEmitter>() == null) return;
+			foreach (MonoBehaviour m in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+				if (self.enabled && other.enabled) Engine.Call(m, "OnParticleCollision", other.gameObject);
 		}
 
 		/// <summary>The nearest box the ray enters within distance; a box holding the origin is passed over.</summary>
