@@ -23,7 +23,8 @@ public class CollisionEnter : MonoBehaviour {
 
 	//--- Start Methods ---
 	void Start () {
-	
+		// The ray starts inside this object's own box, which must not hide the player.
+		Physics2D.queriesStartInColliders = false;
 	}//------
 	
 	//--- Update Method ---
@@ -40,8 +41,7 @@ public class CollisionEnter : MonoBehaviour {
 			
 			if(hit.collider != null)
 			{
-				// A ray that starts inside this crocodile's own collider can report that collider,
-				// so any hit tagged Croko is ignored.
+				// Any hit tagged Croko, another crocodile ahead, is ignored.
 				if(!hit.collider.CompareTag("Croko"))
 				{
 					if(hit.collider.CompareTag("Player") && !playerLook)

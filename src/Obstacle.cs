@@ -1,9 +1,9 @@
 /*
  * Drives a garbage obstacle. It moves left at velocity and starts at a random height within range
  * with a random sprite from Garbage. Every frame it copies the player's Psyquic flag into the
- * Animator's Active bool. Above a score of 50 it moves 1 unit/s faster, it is destroyed past x =
- * -22, and it stops when the player dies. Lerp is switched on only when it spawns at a score of
- * 100 or more.
+ * Animator's Active bool, when the object has an Animator. Above a score of 50 it moves 1 unit/s
+ * faster, it is destroyed past x = -22, and it stops when the player dies. Lerp is switched on only
+ * when it spawns at a score of 100 or more.
  */
 using UnityEngine;
 
@@ -39,10 +39,10 @@ public class Obstacle : MonoBehaviour {
 		// Update.
 		player = GameObject.FindGameObjectWithTag("Player");
 
-		if(player.GetComponent<Player_Script>().Psyquic)
+		if(anim && player.GetComponent<Player_Script>().Psyquic)
 		{
 			anim.SetBool("Active",true);
-		}else{
+		}else if(anim){
 			anim.SetBool("Active",false);
 		}
 
@@ -67,10 +67,10 @@ public class Obstacle : MonoBehaviour {
 	{
 
 		//BOOL ANIMATION
-		if(player.GetComponent<Player_Script>().Psyquic)
+		if(anim && player.GetComponent<Player_Script>().Psyquic)
 		{
 			anim.SetBool("Active",true);
-		}else{
+		}else if(anim){
 			anim.SetBool("Active",false);
 		}
 

@@ -50,6 +50,9 @@ public class Player_Script : MonoBehaviour
 	/// </summary>
 	public int freeZoneRate;
 
+	// CrokoUp has been shown this run.
+	bool crokoUpShown;
+
 	public Text scoreUI;
 
 
@@ -663,10 +666,10 @@ public class Player_Script : MonoBehaviour
 
 
 
-		// Exact match. Raising the rate at once stops the coroutine from starting again on the
-		// next frame while score is unchanged. A score that steps past the value without equalling
-		// it leaves freeZoneRate where it is.
-		if (score == freeZoneRate)
+		// Raising the rate at once stops the coroutine from starting again on the next frame while
+		// score is unchanged. A score that steps past the value, as the bonus at 50 does, still
+		// starts the zone.
+		if (score >= freeZoneRate)
 
 		{
 
@@ -679,8 +682,10 @@ public class Player_Script : MonoBehaviour
 
 
 
-		// Checked every frame, so this runs on each frame that score equals 25.
-		if (score == 25) {
+		// Checked every frame; crokoUpShown keeps it to the first frame that score equals 25.
+		if (score == 25 && !crokoUpShown) {
+
+			crokoUpShown = true;
 
 			CrokoUp.GetComponent<Animator>().SetTrigger("Show");
 

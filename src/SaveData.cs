@@ -100,7 +100,7 @@ public class SaveData : MonoBehaviour {
     public void Save ()
     {
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "/Profile.dg");
+        using FileStream file = File.Create(Application.persistentDataPath + "/Profile.dg");
 
         DataBase data = new DataBase();
         data.BD_tutorial = tutorial;
@@ -149,7 +149,7 @@ public class SaveData : MonoBehaviour {
             BinaryFormatter bf = new BinaryFormatter();
             // The binder has to be attached before Deserialize for the type check to apply.
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/Profile.dg", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/Profile.dg", FileMode.Open);
             DataBase data = (DataBase)bf.Deserialize(file);
             file.Close();
             tutorial = data.BD_tutorial;

@@ -1,7 +1,8 @@
 /*
  * Each frame writes into the Text on this object the string that Localization.instance returns for
- * key, and records the language it used. An empty or null key gives empty text. OnLocalize
- * compares that recorded language with the current one.
+ * key, and records the language it used; before Localization.instance exists it leaves the text.
+ * An empty or null key gives empty text. OnLocalize compares that recorded language with the
+ * current one.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,6 +36,7 @@ public class UILocalize : MonoBehaviour
 	}
 	void Update ()
 	{
+		if (Localization.instance != null)
 		{
 			Localization loc = Localization.instance;
 			Text lbl = GetComponent<Text>();

@@ -71,6 +71,9 @@ public class Jobs
 		Assert.Equal("English", PlayerPrefs.GetString("Language"));
 		Run.Click("Shield");
 		Assert.Equal("Shield 1", Run.Text("SkillTitle"));
+		Localization.instance = null;
+		Engine.Frame(1 / 30f);
+		Assert.Equal("Play", Run.Text("PlayLabel"));
 
 		Run.Relaunch();
 		Assert.True(Run.Find("Eng").GetComponent<Toggle>().isOn);
@@ -204,6 +207,13 @@ public class Jobs
 		Assert.True(GUI.drawnColor.a < alpha);
 		Assert.True(Run.Find("Floor").GetComponent<Rigidbody2D>().velocity.x < 0);
 		Assert.Contains(Engine.objects, g => g.name == "Garbage" || g.name == "Bamboo");
+		var plain = (GameObject)UnityEngine.Object.Instantiate(player.generator.Obstacles[0], new Vector3(4, 0, 0), Quaternion.identity);
+		plain.SetActive(false);
+		UnityEngine.Object.Destroy(plain.GetComponent<Animator>());
+		Engine.Frame(1 / 30f);
+		plain.SetActive(true);
+		Program.Wait(0.1f);
+		Assert.True(plain.GetComponent<Rigidbody2D>().velocity.x < 0);
 
 		player.score = 30;
 		Engine.Frame(1 / 30f);
@@ -214,6 +224,7 @@ public class Jobs
 		Engine.Frame(1 / 30f);
 		Assert.Equal(51, player.score);
 		Assert.Equal(-5, Run.Find("Floor").GetComponent<Rigidbody2D>().velocity.x);
+		Program.Wait(7);
 
 		player.shield = 0;
 		player.PlayerStroke();
@@ -302,7 +313,8 @@ public class Jobs
 		Engine.Frame(1 / 30f);
 		Assert.False(player.generator.activeGenerator);
 		Assert.True(player.freeZone.activeZone);
-		Assert.Contains("Show", player.CrokoUp.GetComponent<Animator>().triggers);
+		Engine.Frame(1 / 30f);
+		Assert.Single(player.CrokoUp.GetComponent<Animator>().triggers, t => t == "Show");
 		Assert.Equal(50, player.freeZoneRate);
 		Program.Wait(5.5f);
 		Assert.True(Count("Garbage") + Count("Potion") >= 3);
@@ -334,8 +346,9 @@ public class Jobs
 		player.shield = 1;
 		var croko = (GameObject)UnityEngine.Object.Instantiate(obstacles[6], new Vector3(8, 0, 0), Quaternion.identity);
 		Engine.Frame(1 / 30f);
-		croko.transform.position = new Vector3(-1.2f, player.transform.position.y, 0);
+		croko.transform.position = new Vector3(-1.05f, player.transform.position.y, 0);
 		Engine.Frame(1 / 30f);
+		player.transform.position = new Vector3(-2, player.transform.position.y + 1.5f, 0);
 		Program.Wait(2.5f);
 		Assert.True(SaveData.myData.Archivements[9]);
 		Assert.False(player.isDead);

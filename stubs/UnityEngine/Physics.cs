@@ -116,7 +116,10 @@ namespace UnityEngine
 				if (self.enabled && other.enabled) Engine.Call(m, "OnParticleCollision", other.gameObject);
 		}
 
-		/// <summary>The nearest box the ray enters within distance; a box holding the origin is passed over.</summary>
+		/// <summary>As in Unity, a ray that starts inside a box reports that box at its origin, unless this is false.</summary>
+		public static bool queriesStartInColliders = true;
+
+		/// <summary>The nearest box the ray enters within distance; a box holding the origin counts as entered at 0.</summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
 		{
 			var hit = new RaycastHit2D();
@@ -124,7 +127,7 @@ namespace UnityEngine
 			foreach (Collider2D c in Colliders())
 			{
 				Vector2 p = c.transform.position, e = c.extent;
-				if (Math.Abs(origin.x - p.x) < e.x && Math.Abs(origin.y - p.y) < e.y) continue;
+				if (!queriesStartInColliders && Math.Abs(origin.x - p.x) < e.x && Math.Abs(origin.y - p.y) < e.y) continue;
 				float enter = 0, leave = distance;
 				if (!Slab(origin.x, direction.x, p.x - e.x, p.x + e.x, ref enter, ref leave) || !Slab(origin.y, direction.y, p.y - e.y, p.y + e.y, ref enter, ref leave) || enter >= best) continue;
 				best = enter;
