@@ -54,7 +54,7 @@ public class ByteReader
 		{
 			for (; end < max; ++end)
 			{
-				int ch = (int)mBuffer[end];
+				int ch = mBuffer[end];
 				if (ch == '\n' || ch == '\r') break;
 			}
 

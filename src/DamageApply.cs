@@ -50,7 +50,7 @@ public class DamageApply : MonoBehaviour {
     /// </summary>
     void OnParticleCollision(GameObject other)
     {
-        if (other.gameObject.CompareTag("Croko"))
+        if (other.CompareTag("Croko"))
         {
             Debug.Log("Lo VIO");
             other.SendMessage("Destroller", true);

@@ -37,7 +37,7 @@ public class Floor : MonoBehaviour {
 
 		if(isBackGound)
 		{
-			if(this.gameObject.transform.position.x < (float)maxDistance)
+			if(this.gameObject.transform.position.x < maxDistance)
 			{
 				Destroy(this.gameObject);
 			}

@@ -1550,13 +1550,13 @@ public class Player_Script : MonoBehaviour
 
 		FXSound.PlayOneShot (DrunkSound);
 
-		Camara.gameObject.GetComponent<MotionBlur>().enabled = true;
+		Camara.GetComponent<MotionBlur>().enabled = true;
 
 		yield return new WaitForSeconds(SaveData.myData.TimeDrunked);
 
 		Indicator.SetActive(false);
 
-		Camara.gameObject.GetComponent<MotionBlur>().enabled = false;
+		Camara.GetComponent<MotionBlur>().enabled = false;
 
 	}
 

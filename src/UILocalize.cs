@@ -41,8 +41,7 @@ public class UILocalize : MonoBehaviour
 			Localization loc = Localization.instance;
 			Text lbl = GetComponent<Text>();
 			// Get is called only when key has content.
-			var txt = string.IsNullOrEmpty(key) ? string.Empty : loc.Get(key);
-			lbl.text= txt;
+			lbl.text= string.IsNullOrEmpty(key) ? string.Empty : loc.Get(key);
 			mLanguage = loc.currentLanguage;
 		}
 	}
